@@ -1,0 +1,8 @@
+using UnityEngine;
+using WK.Unity;
+
+/// <summary>
+/// Shares all head behavior; Divide and Item tell the two apart by type and tag.
+/// </summary>
+public class ShishimaiTailController : ShishimaiHeadController {
+}

@@ -1,5 +1,5 @@
 using UnityEngine;
-using WK.Unity;
+using ELDETEC.Unity;
 
 /// <summary>
 /// Persists across scenes and assigns players to the two creatures when a match starts.

@@ -1,4 +1,4 @@
-using WK.Unity;
+using ELDETEC.Unity;
 
 /// <summary>
 /// Tuning values read live by the creature controllers; forces, velocity caps and masses are all

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using WK.Unity;
+using ELDETEC.Unity;
 
 /// <summary>
 /// Shows the held item on the panel of each player.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-using WK.Unity;
+using ELDETEC.Unity;
 
 /// <summary>
 /// Spawns both teams' creatures under the Canvas when the main scene wakes.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using WK.Unity;
+using ELDETEC.Unity;
 
 /// <summary>
 /// One body segment; a hit from the other team's head splits the whole creature.

@@ -1,6 +1,6 @@
 using UnityEngine;
 using ELDETEC.Tween;
-using WK.Unity;
+using ELDETEC.Unity;
 
 /// <summary>
 /// One half of a split creature; the two halves of a team can rejoin by colliding.

@@ -1,6 +1,6 @@
 using UnityEngine;
 using ELDETEC.Tween;
-using WK.Unity;
+using ELDETEC.Unity;
 
 /// <summary>
 /// Head part of a split half; collisions are not handled here.

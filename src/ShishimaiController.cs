@@ -1,5 +1,5 @@
 using UnityEngine;
-using WK.Unity;
+using ELDETEC.Unity;
 
 /// <summary>
 /// A whole creature: head, bone chain and tail linked by hinges; shishimais tracks one per team.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using WK.Unity;
+using ELDETEC.Unity;
 
 /// <summary>
 /// One end of a creature; also the base for the tail.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using WK.Unity;
+using ELDETEC.Unity;
 
 /// <summary>
 /// Shares all head behavior; Divide and Item tell the two apart by type and tag.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using WK.Unity;
+using ELDETEC.Unity;
 
 /// <summary>
 /// Test scene: places two creatures at fixed offsets and starts a match at once.

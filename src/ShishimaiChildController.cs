@@ -186,6 +186,8 @@ public class ShishimaiChildController : MonoBehaviour {
 		child.transform.localScale = Vector3.one;
 		ShishimaiController child_ctrl = child.GetComponent<ShishimaiController>();
 		child_ctrl.Create(head.TeamId);
+		child_ctrl.head.SetPlayer(new Player(head.PlayerId));
+		child_ctrl.tail.SetPlayer(new Player(tail.PlayerId));
 
 		Destroy(head.gameObject);
 		Destroy(tail.gameObject);

@@ -16,27 +16,25 @@ public class GameController : MonoBehaviour {
 		shishimaiGameController1.keyHorizontal = "shishimai_joy1_left_horizontal"; 
 		shishimaiGameController1.keyVertical = "shishimai_joy1_left_vertical"; 
 		shishimaiGameController1.keyButton = "shishimai_joy1_button_l1"; 
-		shishimaiGameControllers.Add( "Player1", shishimaiGameController1);
+		shishimaiGameControllers["Player1"] = shishimaiGameController1;
 
 		ShishimaiGameController shishimaiGameController2 = new ShishimaiGameController();
 		shishimaiGameController2.keyHorizontal = "shishimai_joy1_right_horizontal"; 
 		shishimaiGameController2.keyVertical = "shishimai_joy1_right_vertical"; 
 		shishimaiGameController2.keyButton = "shishimai_joy1_button_r1"; 
-		shishimaiGameControllers.Add( "Player2", shishimaiGameController2);
+		shishimaiGameControllers["Player2"] = shishimaiGameController2;
 
 		ShishimaiGameController shishimaiGameController3 = new ShishimaiGameController();
 		shishimaiGameController3.keyHorizontal = "shishimai_joy2_left_horizontal"; 
 		shishimaiGameController3.keyVertical = "shishimai_joy2_left_vertical"; 
 		shishimaiGameController3.keyButton = "shishimai_joy2_button_l1"; 
-		shishimaiGameControllers.Add( "Player3", shishimaiGameController3);
+		shishimaiGameControllers["Player3"] = shishimaiGameController3;
 
 		ShishimaiGameController shishimaiGameController4 = new ShishimaiGameController();
 		shishimaiGameController4.keyHorizontal = "shishimai_joy2_right_horizontal"; 
 		shishimaiGameController4.keyVertical = "shishimai_joy2_right_vertical"; 
 		shishimaiGameController4.keyButton = "shishimai_joy2_button_r1"; 
-		// The dictionary is static, so Add throws on duplicate keys if Awake runs again in the
-		// same session.
-		shishimaiGameControllers.Add( "Player4", shishimaiGameController4);
+		shishimaiGameControllers["Player4"] = shishimaiGameController4;
 		Debug.Log ("GameControler Awake");
 	}
 	

@@ -36,6 +36,7 @@ public class GameController : MonoBehaviour {
 		shishimaiGameController4.keyButton = "shishimai_joy2_button_r1"; 
 		shishimaiGameControllers["Player4"] = shishimaiGameController4;
 		Debug.Log ("GameControler Awake");
+		StartCoroutine(CheckForControllers());
 	}
 	
 	void Update () {

@@ -108,6 +108,9 @@ public class ShishimaiController : MonoBehaviour {
 			if(i == 0) {
 				head.nextBone = bone;
 			}
+			if(i == boneNum - 1) {
+				tail.nextBone = bone;
+			}
 		}
 		hinges[boneNum].connectedBody = tail.Rigid;
 

@@ -51,6 +51,9 @@ public class ShishimaiChildController : MonoBehaviour {
 		case EState.eaten:
 			updateEaten();
 			break;
+		case EState.divide:
+			updateDivide();
+			break;
 		}
 	}
 
@@ -62,8 +65,8 @@ public class ShishimaiChildController : MonoBehaviour {
 		// Atan2(-x, y) makes rotation 0 face up (+y).
 		transform.localRotation = Quaternion.Euler(0.0f, 0.0f, Mathf.Atan2(-direction.x, direction.y) * Mathf.Rad2Deg);
 
-		// Only playerId 0 reads the keyboard; other children are not steered here.
-		if(playerId == 0) {
+		// Only player 1's half reads the keyboard; every half reads its stick while one is connected.
+		if(playerId == 1) {
 			if(Input.GetKey(KeyCode.LeftArrow)) {
 				rigid.AddForce(new Vector2(-1.0f, 0.0f) * power);
 				direction += new Vector2(-1.0f, 0.0f) * directSpeed;
@@ -87,6 +90,16 @@ public class ShishimaiChildController : MonoBehaviour {
 			// Normalizing after adding keeps direction unit length; directSpeed 0.5 turns it
 			// partway per frame.
 			direction.Normalize();
+		}
+		if(GameController.isConnected) {
+			ShishimaiGameController pad = GameController.shishimaiGameControllers["Player" + playerId];
+			Vector2 stick = new Vector2(pad.GetHorizontal(), pad.GetVertical());
+			rigid.AddForce(stick * power);
+			direction += stick * directSpeed;
+			direction.Normalize();
+			if(pad.GetButton()) {
+				attack(direction);
+			}
 		}
 
 		calcVelocity();

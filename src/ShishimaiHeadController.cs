@@ -78,7 +78,8 @@ public class ShishimaiHeadController : MonoBehaviour {
 	}
 
 	void updateIdle() {
-		// Only player 1 is read from the keyboard; player must be set before Update runs.
+		// Only player 1 is read from the keyboard, every player from its stick while one is connected;
+		// player must be set before Update runs.
 		if(player.playerID == 1) {
 
 			if(Input.GetKey(KeyCode.LeftArrow)) {
@@ -97,7 +98,13 @@ public class ShishimaiHeadController : MonoBehaviour {
 				attack();
 			}
 		}
-
+		if(GameController.isConnected) {
+			ShishimaiGameController pad = GameController.shishimaiGameControllers["Player" + player.playerID];
+			rigid.AddForce(new Vector2(pad.GetHorizontal(), pad.GetVertical()) * power);
+			if(pad.GetButton()) {
+				attack();
+			}
+		}
 
 		FrictionVelocity(ref rigid);
 	}

@@ -131,4 +131,31 @@ public class SceneTests {
 		assertWhole("0", 1);
 		assertWhole("1", 3);
 	}
+
+	[Fact]
+	public void HalfReturnsFromDivideToIdleAndKeepsTheSpeedCap() {
+		play("Main", "frames 1", "hit Head_1 Bone_0:3", "frames 40");
+		Assert.InRange(part<Rigidbody2D>("child(Clone)").velocity.magnitude, 1.0f, GameVariables.Instance.maxShishimaiChildVelocity);
+	}
+
+	[Fact]
+	public void PlayerOnesHalfSteersOnTheArrowKeys() {
+		play("Main", "frames 1", "hit Head_1 Bone_0:3", "frames 32", "hold UpArrow", "frames 20");
+		Assert.True(part<Rigidbody2D>("child(Clone)").velocity.y > 5.0f);
+		Assert.Equal(0.0f, part<Rigidbody2D>("child(Clone)#2").velocity.y);
+	}
+
+	[Fact]
+	public void ConnectedStickMovesPlayerTwosTailAndAttacksOnItsButton() {
+		play("Main", "joystick Pad", "frames 61");
+		Assert.True(GameController.isConnected);
+		Program.Command("axis shishimai_joy1_right_vertical 1");
+		Program.Command("frames 30");
+		Assert.True(part<Rigidbody2D>("Tail_0").velocity.y > 5.0f);
+		Assert.Equal(0.0f, part<Rigidbody2D>("Head_0").velocity.magnitude);
+		Program.Command("axis shishimai_joy1_right_vertical 0");
+		Program.Command("button shishimai_joy1_button_r1 on");
+		Program.Command("frames 1");
+		Assert.True(part<Rigidbody2D>("Tail_0").velocity.x > 5.0f);
+	}
 }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine, which these machines lack: physics bodies, input, time, logging,
 // UI, audio and scene loading, with only what the game's scripts call.
 using System;
-using UnityEngine;
 
 namespace UnityEngine {
 	public class Rigidbody2D : Component {

@@ -10,7 +10,7 @@ namespace UnityEngine {
 		public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
-		public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static readonly HashSet<string> buttons = new HashSet<string>();
 		public static readonly List<string> joysticks = new List<string>();

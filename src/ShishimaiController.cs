@@ -121,6 +121,7 @@ public class ShishimaiController : MonoBehaviour {
 			limits.min = -ang;
 			limits.max = ang;
 			hinges[i].limits = limits;
+			hinges[i].useLimits = true;
 		}
 
 		// Moves head and tail to the end of the sibling list so UI draws them over the bones.

@@ -14,6 +14,7 @@ namespace UnityEngine {
 	public class HingeJoint2D : Component {
 		public Rigidbody2D connectedBody;
 		public JointAngleLimits2D limits;
+		public bool useLimits;
 	}
 
 	public struct JointAngleLimits2D {

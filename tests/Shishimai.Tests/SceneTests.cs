@@ -55,6 +55,7 @@ public class SceneTests {
 		HingeJoint2D hinge = part<HingeJoint2D>("Head_0");
 		Assert.Equal(part<Rigidbody2D>("Bone_0:0"), hinge.connectedBody);
 		Assert.Equal(GameVariables.Instance.shishimaiAngleLimit, hinge.limits.max);
+		Assert.True(hinge.useLimits);
 		GameManager manager = GameManager.Instance;
 		Program.Command("click OnMoveTitleButton");
 		Program.Command("frames 1");

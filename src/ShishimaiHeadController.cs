@@ -173,6 +173,7 @@ public class ShishimaiHeadController : MonoBehaviour {
 
 	public void PickUpItem(Player player, ItemController.ItemType itemType)
 	{
+		this.itemType = itemType;
 		ItemController.Instance.ShowItem(player.playerID, itemType);
 	}
 

@@ -20,7 +20,7 @@ public class MainManager : SingletonMonoBehaviour<MainManager> {
 		
 		// Parented to the Canvas so it renders with the UI; localScale is reset because parenting
 		// can change scale.
-		GameObject shishimai = Instantiate(shishimaiPrefab, canvas.gameObject.transform) as GameObject;
+		GameObject shishimai = Instantiate(shishimaiPrefab, canvas.gameObject.transform);
 		shishimais[0] = shishimai.GetComponent<ShishimaiController>();
 		// Create runs before the position is set; parts are placed in local space, so moving the
 		// root moves them all.
@@ -28,7 +28,7 @@ public class MainManager : SingletonMonoBehaviour<MainManager> {
 		shishimais[0].transform.position = team1Pos.transform.position;
 		shishimais[0].transform.localScale = Vector3.one;
 
-		shishimai = Instantiate(shishimaiPrefab, canvas.gameObject.transform) as GameObject;
+		shishimai = Instantiate(shishimaiPrefab, canvas.gameObject.transform);
 		shishimais[1] = shishimai.GetComponent<ShishimaiController>();
 		shishimais[1].Create(1);
 		shishimais[1].transform.position = team2Pos.transform.position;

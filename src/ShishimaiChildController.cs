@@ -194,7 +194,7 @@ public class ShishimaiChildController : MonoBehaviour {
 	/// </summary>
 	void Merge(ShishimaiChildController head, ShishimaiChildController tail) {
 		Debug.Log("merge : ");
-		GameObject child = Instantiate(shishimaiPrehab, canvas.transform) as GameObject;
+		GameObject child = Instantiate(shishimaiPrehab, canvas.transform);
 		child.transform.position = head.transform.position;
 		child.transform.localScale = Vector3.one;
 		ShishimaiController child_ctrl = child.GetComponent<ShishimaiController>();

@@ -19,7 +19,7 @@ public class ShishimaiChildHeadController : MonoBehaviour {
 	/// Same rejoin as ShishimaiChildController.Merge.
 	/// </summary>
 	void Merge(ShishimaiChildController head, ShishimaiChildController tail) {
-		GameObject child = Instantiate(shishimaiPrehab, canvas.transform) as GameObject;
+		GameObject child = Instantiate(shishimaiPrehab, canvas.transform);
 		child.transform.position = head.transform.position;
 		child.transform.localScale = Vector3.one;
 		ShishimaiController child_ctrl = child.GetComponent<ShishimaiController>();

@@ -28,7 +28,7 @@ public class ShishimaiController : MonoBehaviour {
 		dir.Normalize();
 
 		// HEAD
-		GameObject child = Instantiate(childPrehab, canvas.transform) as GameObject;
+		GameObject child = Instantiate(childPrehab, canvas.transform);
 		ShishimaiChildController headChild = child.GetComponent<ShishimaiChildController>();
 		// Each half inherits its end's player so control stays with the same person.
 		headChild.Init(teamId, this.head.player.playerID);
@@ -37,7 +37,7 @@ public class ShishimaiController : MonoBehaviour {
 		headChild.Rigid.AddForce(dir * GameVariables.Instance.dividePower);
 
 		// TAIL
-		child = Instantiate(childPrehab, canvas.transform) as GameObject;
+		child = Instantiate(childPrehab, canvas.transform);
 		ShishimaiChildController tailChild = child.GetComponent<ShishimaiChildController>();
 		tailChild.Init(teamId, this.tail.player.playerID);
 		tailChild.transform.position = this.tail.transform.position;
@@ -66,7 +66,7 @@ public class ShishimaiController : MonoBehaviour {
 		float movePower = GameVariables.Instance.shishimaiMovePower;
 
 		// init head
-		GameObject go = Instantiate(headPrehab, transform) as GameObject;
+		GameObject go = Instantiate(headPrehab, transform);
 		go.name = "Head " + teamId;
 		head = go.GetComponent<ShishimaiHeadController>();
 		head.SetMass(GameVariables.Instance.shishimaiHeadMass);
@@ -79,7 +79,7 @@ public class ShishimaiController : MonoBehaviour {
 		hinges[0] = go.AddComponent<HingeJoint2D>();
 
 		// init tail
-		go = Instantiate(tailPrehab, transform) as GameObject;
+		go = Instantiate(tailPrehab, transform);
 		go.name = "Tail " + teamId;
 		tail = go.GetComponent<ShishimaiTailController>();
 		tail.SetMass(GameVariables.Instance.shishimaiHeadMass);
@@ -91,7 +91,7 @@ public class ShishimaiController : MonoBehaviour {
 		// init bone
 		float unit_len = GameVariables.Instance.shishimaiBodyLength / (boneNum + 1);
 		for(int i = 0; i < boneNum; ++ i) {
-			go = Instantiate(bonePrehab, transform) as GameObject;
+			go = Instantiate(bonePrehab, transform);
 			ShishimaiBoneController bone = go.GetComponent<ShishimaiBoneController>();
 
 			go.name = "Bone " + teamId + ":" + i;

@@ -17,13 +17,13 @@ public class WakenTestManager : SingletonMonoBehaviour<WakenTestManager> {
 		base.Awake ();
 		canvas = GameObject.Find("Canvas");
 		
-		GameObject shishimai = Instantiate(shishimaiPrefab, canvas.gameObject.transform) as GameObject;
+		GameObject shishimai = Instantiate(shishimaiPrefab, canvas.gameObject.transform);
 		shishimais[0] = shishimai.GetComponent<ShishimaiController>();
 		shishimais[0].Create(0);
 		shishimais[0].transform.localPosition = new Vector3(-200.0f, 0.0f, 0.0f);
 		shishimais[0].transform.localScale = Vector3.one;
 
-		shishimai = Instantiate(shishimaiPrefab, canvas.gameObject.transform) as GameObject;
+		shishimai = Instantiate(shishimaiPrefab, canvas.gameObject.transform);
 		shishimais[1] = shishimai.GetComponent<ShishimaiController>();
 		shishimais[1].Create(1);
 		shishimais[1].transform.localPosition = new Vector3(200.0f, 0.0f, 0.0f);

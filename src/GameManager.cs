@@ -31,7 +31,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager> {
 	/// </summary>
 	public void StartMain(ShishimaiController[] shishimais) {
 		// プレイヤーをきめてコントローラを戸紐つけている
-		GameObject shishimai = Instantiate(shishimaiPrefab);
+		Instantiate(shishimaiPrefab);
 
 		// Sized playerNum+1 so player IDs index directly from 1; slot 0 stays null.
 		players = new Player[playerNum+1];
